@@ -612,7 +612,7 @@ namespace SoldeRo.ViewModel
             pageSZModel.Lb8 = "Warranly 5 years";
             pageSZModel.Lb9 = "After-sales service(China)：";
             pageSZModel.Lb10 = "Ralmerel Wechat official account";
-            pageSZModel.Lb11 = "Celsius/℃";
+            pageSZModel.Lb11 = "Centigrade/℃";
             pageSZModel.Lb12 = "Fahrenheit/℉";
             pageSZModel.Lb13 = "简体中文";
             pageSZModel.Lb14 = "English";

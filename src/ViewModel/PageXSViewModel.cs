@@ -9,7 +9,6 @@ using GalaSoft.MvvmLight.Command;
 using ImageMagick;
 using System.Windows.Threading;
 using SoldeRo.Model;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Panuon.UI.Silver;
 using SoldeRo.Views;
 using SoldeRo.UserControls;

@@ -392,6 +392,7 @@ namespace SoldeRo.ViewModel
                     yv = Convert.ToDouble(pageYJModel.CpuWenDu.DataValue);
                 }
                 cpuTemperature.Add(new TemperaturePoint(xv, yv));
+                GetSpeData();
             }
             catch (Exception ex)
             {

@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using SoldeRo.ImageDealer;
 using GalaSoft.MvvmLight.Messaging;
 using ImageMagick;
-using SoldeRo.DataBase;
 using SoldeRo.UserControls;
 
 namespace SoldeRo.Views

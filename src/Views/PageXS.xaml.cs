@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Microsoft.WindowsAPICodePack.Shell;
 using SoldeRo.Model;
 using SoldeRo.UserControls;
 using SoldeRo.ViewModel;
@@ -157,7 +156,7 @@ namespace SoldeRo.Views
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
                 CheckImageVideoType();
-                ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuSpe;
+                ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuPower;
                 App.shareData.CurrentShowData.TNumber = 4;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
             }
@@ -367,7 +366,7 @@ namespace SoldeRo.Views
                 App.shareData.NewPlayFile = App.shareData.PreviewFile =
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
-                ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuSpe;
+                ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuPower;
                 App.shareData.CurrentShowData.TNumber = 4;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
                 CheckImageVideoType();
