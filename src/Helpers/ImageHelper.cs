@@ -15,7 +15,7 @@ namespace SoldeRo
             {
                 using (var image = new MagickImage(sourceFile))
                 {
-                    image.Resize(new MagickGeometry(width, height));
+                    image.Resize(new MagickGeometry((uint)width, (uint)height));
                     image.Write(newFile);
                 }
                 return true;

@@ -308,8 +308,8 @@ namespace SoldeRo.ViewModel
                     if (strExtesion == ".jpg" || strExtesion == ".png" || strExtesion == ".bmp" || strExtesion == ".gif")
                     {
                         MagickImage image = new MagickImage(fileDialog.FileName);
-                        int width = image.Width;
-                        int height = image.Height;
+                        int width = (int)image.Width;
+                        int height = (int)image.Height;
                         // Both sides are checked separately. A 640x360 image is shrunk because its
                         // width is over 480, while a 480x480 image is kept as is.
                         if (width> 480 || height> 480)
