@@ -1,24 +1,17 @@
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace SoldeRo.UserControls
 {
     /// <summary>
-    /// A reading as a bar from Startvalue to CapValue, with its title and unit.
+    /// The reading as a bar from Startvalue to CapValue in the given colours.
     /// </summary>
-    public partial class CpuFootBar : UserControl
+    public partial class CpuFootBar : ReadingControl
     {
         public static readonly DependencyProperty CapValueProperty =
             DependencyProperty.Register("CapValue", typeof(double), typeof(CpuFootBar), new PropertyMetadata(100.0));
         public static readonly DependencyProperty StartvalueProperty =
             DependencyProperty.Register("Startvalue", typeof(double), typeof(CpuFootBar), new PropertyMetadata(0.0));
-        public static readonly DependencyProperty ValueProperty =
-            DependencyProperty.Register("Value", typeof(double), typeof(CpuFootBar), new PropertyMetadata(0.0));
-        public static readonly DependencyProperty UnitProperty =
-            DependencyProperty.Register("Unit", typeof(string), typeof(CpuFootBar), new PropertyMetadata(""));
-        public static readonly DependencyProperty TitleProperty =
-            DependencyProperty.Register("Title", typeof(string), typeof(CpuFootBar), new PropertyMetadata(""));
         public static readonly DependencyProperty TickColorProperty =
             DependencyProperty.Register("TickColor", typeof(Brush), typeof(CpuFootBar), new PropertyMetadata(Brushes.White));
         public static readonly DependencyProperty SegmentColorProperty =
@@ -39,24 +32,6 @@ namespace SoldeRo.UserControls
         {
             get { return (double)GetValue(StartvalueProperty); }
             set { SetValue(StartvalueProperty, value); }
-        }
-
-        public double Value
-        {
-            get { return (double)GetValue(ValueProperty); }
-            set { SetValue(ValueProperty, value); }
-        }
-
-        public string Unit
-        {
-            get { return (string)GetValue(UnitProperty); }
-            set { SetValue(UnitProperty, value); }
-        }
-
-        public string Title
-        {
-            get { return (string)GetValue(TitleProperty); }
-            set { SetValue(TitleProperty, value); }
         }
 
         public Brush TickColor
