@@ -24,6 +24,7 @@ namespace SoldeRo
         public static TimeSpan CurrentTimSpan;
 
         private static readonly Random random = new Random();
+        private static ResourceDictionary languageDictionary;
         private readonly DispatcherTimer timerReadings = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
         private readonly DispatcherTimer timerDevice = new DispatcherTimer { Interval = TimeSpan.FromSeconds(3) };
 
@@ -34,7 +35,7 @@ namespace SoldeRo
                 Language = XmlHelper.Language();
                 Temperature = XmlHelper.TemperatureUnit();
                 bool chinese = Language.Trim() == "简体中文" || Language.Trim() == "Simplifiled Chinese";
-                Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri(chinese ? "Lang/zh-CN.xaml" : "Lang/en-US.xaml", UriKind.Relative) });
+                SetLanguage(chinese);
                 shareData = new ShareData
                 {
                     CpuWenDu = new CpuDate { DataUnit = "℃" },
@@ -68,7 +69,6 @@ namespace SoldeRo
                 }
                 shareData.NewPlayFile = current;
                 OrderStartLoop();
-                RandomStartLoop();
 
                 GetCPUTemp.GetCpuOpen();
                 CheckSheBei();
@@ -147,14 +147,28 @@ namespace SoldeRo
             shareData.CurrentPlayFiles = playFiles;
         }
 
+        /// <summary>
+        /// Puts the chosen language's texts in place of the ones merged before.
+        /// </summary>
+        public static void SetLanguage(bool chinese)
+        {
+            Current.Resources.MergedDictionaries.Remove(languageDictionary);
+            languageDictionary = new ResourceDictionary { Source = new Uri(chinese ? "Lang/zh-CN.xaml" : "Lang/en-US.xaml", UriKind.Relative) };
+            Current.Resources.MergedDictionaries.Add(languageDictionary);
+        }
+
+        /// <summary>
+        /// Loop and random exclude each other: only the timer that PlayModel names runs.
+        /// </summary>
         public static void OrderStartLoop()
         {
             TimerOrderPlay.IsEnabled = shareData.CurrentPlayFiles.PlayModel == "循环播放";
+            TimerRandomPlay.IsEnabled = shareData.CurrentPlayFiles.PlayModel == "随机播放";
         }
 
         public static void RandomStartLoop()
         {
-            TimerRandomPlay.IsEnabled = shareData.CurrentPlayFiles.PlayModel == "随机播放";
+            OrderStartLoop();
         }
 
         public static void StopLoop()

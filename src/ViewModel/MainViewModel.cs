@@ -116,6 +116,7 @@ namespace SoldeRo.ViewModel
             mainModel.YingJian = "硬件信息";
             mainModel.XianShi = "显示设置";
             mainModel.SheZhi = "设置/关于";
+            App.SetLanguage(true);
             if (mainModel.ConnectStatus != null)
             {
                 // StatusKey 0 selects the Chinese texts in DeviceConnectStatus.
@@ -131,6 +132,7 @@ namespace SoldeRo.ViewModel
             mainModel.YingJian = "Hardware information";
             mainModel.XianShi = "Display settings";
             mainModel.SheZhi = "Settings/About";
+            App.SetLanguage(false);
             if (mainModel.ConnectStatus != null)
             {
                 // StatusKey 1 selects the English texts in DeviceConnectStatus.
