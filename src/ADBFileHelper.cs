@@ -40,7 +40,10 @@ namespace SoldeRo
             {
                 try
                 {
-                    _sock.Shutdown(SocketShutdown.Both);
+                    if (_sock.Connected)
+                    {
+                        _sock.Shutdown(SocketShutdown.Both);
+                    }
                     _sock.Close();
                     _sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 }
@@ -79,7 +82,7 @@ namespace SoldeRo
 
         /// <summary>
         /// Received bytes are discarded. Each completion starts a new receive with a fresh 8-byte
-        /// buffer.
+        /// buffer, until the device closes the connection; the socket is then closed.
         /// </summary>
         public static void AsynRecive(System.Net.Sockets.Socket socket)
         {
@@ -88,8 +91,22 @@ namespace SoldeRo
             {
                 socket.BeginReceive(data, 0, data.Length, SocketFlags.None, asyncResult =>
                 {
-                    int length = socket.EndReceive(asyncResult);
-                    AsynRecive(socket);
+                    try
+                    {
+                        if (socket.EndReceive(asyncResult) > 0)
+                        {
+                            AsynRecive(socket);
+                        }
+                        else
+                        {
+                            socket.Close();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Info("接收设备数据异常：" + ex.Message);
+                        socket.Close();
+                    }
                 }, null);
             }
             catch (Exception ex)
@@ -112,8 +129,10 @@ namespace SoldeRo
             }
             catch (Exception ex)
             {
-                // An exception from Shutdown or Close here is not caught and reaches the caller.
-                _sock.Shutdown(SocketShutdown.Both);
+                if (_sock.Connected)
+                {
+                    _sock.Shutdown(SocketShutdown.Both);
+                }
                 _sock.Close();
                 _sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -508,14 +527,13 @@ namespace SoldeRo
         /// <returns></returns>
         private static string StringToHexString(string _str, Encoding encode)
         {
-            // Spaces are removed first. Bytes below 0x10 produce one digit (0x0a → "a"), so the
-            // output length varies per byte.
+            // Spaces are removed first. Each byte gives two digits (0x0a → "0a").
             _str = _str.Replace(" ", "");
             byte[] buffer = encode.GetBytes(_str);
             string resulthex = String.Empty;
             for (int i = 0; i < buffer.Length; i++)
             {
-                resulthex += Convert.ToString(buffer[i], 16);
+                resulthex += buffer[i].ToString("x2");
             }
             return resulthex;
         }
@@ -538,7 +556,7 @@ namespace SoldeRo
                 buffer[i] = "0x" + buffer[i].Substring(0, 2) + ",";
                 if (i == buffer.Length - 1)
                 {
-                    buffer[i] = "0x" + buffer[i].Substring(0, 2);
+                    buffer[i] = buffer[i].Substring(0, 4);
                 }
                 resulthex = resulthex + buffer[i];
             }

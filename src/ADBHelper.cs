@@ -19,6 +19,10 @@ namespace SoldeRo
         private static int ServerPort = Convert.ToInt32(XmlHelper.GetServerPort());
         private static int ClientPort = Convert.ToInt32(XmlHelper.GetClientPort());
         /// <summary>
+        /// adb's exit code from the last SendAdbCmd: 0 when the command succeeded.
+        /// </summary>
+        private static int ExitCode;
+        /// <summary>
         /// Blocks until adb exits and returns stdout only. Stderr is not redirected, so any text
         /// adb writes there never reaches the result.
         /// </summary>
@@ -46,6 +50,7 @@ namespace SoldeRo
                 strOutput = str;
             }
             process.WaitForExit();
+            ExitCode = process.ExitCode;
             process.Close();
             process.Dispose();
             return strOutput;
@@ -191,7 +196,8 @@ namespace SoldeRo
         {
             string command = " -s " + strDevices + " reboot";
             string str = SendAdbCmd(command);
-            if (str.ToString().ToLower().Contains("success") || str.ToString().ToLower().Contains("pushed"))
+            // adb reboot prints nothing on success, so its exit code tells.
+            if (ExitCode == 0)
             {
                 return true;
             }

@@ -31,7 +31,10 @@ namespace SoldeRo
             }
             catch (Exception ex)
             {
-                _sock.Shutdown(SocketShutdown.Both);
+                if (_sock.Connected)
+                {
+                    _sock.Shutdown(SocketShutdown.Both);
+                }
                 _sock.Close();
                 _sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 // A second connect failure here is not caught and reaches the caller.
@@ -80,8 +83,9 @@ namespace SoldeRo
                         catch (Exception ex)
                         {
                             LogHelper.Error("设备未连接：" + ex.StackTrace);
+                            client.Close();
+                            return;
                         }
-                        // Runs whether EndConnect succeeded or failed.
                         AsynSend(client, data);
                         AsynRecive(client);
 
@@ -107,7 +111,14 @@ namespace SoldeRo
             {
                 socket.BeginSend(data, 0, data.Length, SocketFlags.None, asyncResult =>
                 {
-                    int length = socket.EndSend(asyncResult);
+                    try
+                    {
+                        int length = socket.EndSend(asyncResult);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Info("异常信息：" + ex.Message);
+                    }
                 }, null);
             }
             catch (Exception ex)
@@ -118,7 +129,7 @@ namespace SoldeRo
 
         /// <summary>
         /// Received data is discarded. Each completion re-arms the receive with a new 1024-byte
-        /// buffer.
+        /// buffer, until the device closes the connection; the socket is then closed.
         /// </summary>
         public static void AsynRecive(Socket socket)
         {
@@ -127,9 +138,22 @@ namespace SoldeRo
             {
                 socket.BeginReceive(data, 0, data.Length, SocketFlags.None, asyncResult =>
                 {
-                    int length = socket.EndReceive(asyncResult);
-                    AsynRecive(socket);
-                    
+                    try
+                    {
+                        if (socket.EndReceive(asyncResult) > 0)
+                        {
+                            AsynRecive(socket);
+                        }
+                        else
+                        {
+                            socket.Close();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Info("异常信息：" + ex.Message);
+                        socket.Close();
+                    }
                 }, null);
             }
             catch (Exception ex)

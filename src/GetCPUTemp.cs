@@ -97,9 +97,7 @@ namespace SoldeRo
               //处理器频率
               if (computer.Hardware[i].Sensors[j].SensorType == SensorType.Clock)
               {
-                // Contains also matches longer names that start with this text, such as "CPU Core
-                // #10", and a later match overwrites an earlier one.
-                if (computer.Hardware[i].Sensors[j].Name.Contains("CPU Core #1"))
+                if (computer.Hardware[i].Sensors[j].Name == "CPU Core #1")
                 {
                   shareData.CpuSpeed.DataValue = Convert.ToDouble(computer.Hardware[i].Sensors[j].Value).ToString("f0");
                 }

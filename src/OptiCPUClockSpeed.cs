@@ -104,11 +104,19 @@ namespace SoldeRo
 
       Byte[] Data = new Byte[ProcessorInfo.SIZE];
 
-      // Data is always SIZE bytes, so it always passes the length check; its content depends only
-      // on what this call writes.
-      KernelIoControl( IOCTL_PROCESSOR_INFORMATION, IntPtr.Zero, 0, Data, ProcessorInfo.SIZE, ref BytesReturned );
-
-      Processor = ConvertProcessorInfo( Data );
+      // Only a call that fills all SIZE bytes replaces the shared copy. The call exists on Windows
+      // CE alone: elsewhere it throws, and the getters keep their defaults.
+      try
+      {
+        if( KernelIoControl( IOCTL_PROCESSOR_INFORMATION, IntPtr.Zero, 0, Data, ProcessorInfo.SIZE, ref BytesReturned ) && BytesReturned == ProcessorInfo.SIZE )
+        {
+          Processor = ConvertProcessorInfo( Data );
+        }
+      }
+      catch( Exception ex )
+      {
+        LogHelper.Error( "读取处理器信息错误：" + ex.Message );
+      }
     }
 
     // ---------------------------------------------------------------------------

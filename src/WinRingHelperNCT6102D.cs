@@ -25,6 +25,7 @@ namespace SoldeRo
         {
             if (!InitializeOls())
             {
+                DeinitializeOls();
                 return 0;
             }
             //Step 1. Set config & read

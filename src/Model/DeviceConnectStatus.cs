@@ -15,9 +15,10 @@ namespace SoldeRo.Model
             set
             {
                 _StatusKey = value;
-                // Only StatusKey is announced here. Bindings on StatusConnect and StatusNoConnect
-                // keep their old text until they read the property again.
+                // The texts follow the key, so bindings on them are told too.
                 RaisePropertyChanged(() => StatusKey);
+                RaisePropertyChanged(() => StatusConnect);
+                RaisePropertyChanged(() => StatusNoConnect);
             }
         }
 

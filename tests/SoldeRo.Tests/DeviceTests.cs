@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using SoldeRo.Stubs;
 using Xunit;
 
@@ -59,18 +60,25 @@ namespace SoldeRo.Tests
             Assert.Equal("42.5", Encoding.Default.GetString(answer).TrimEnd('\0'));
         }
 
-        [Fact]
-        public void SendDataWithNoDeviceListeningReturnsZeros()
+        private static int FreePort()
         {
-            int port = ADBFileHelper.port;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            ADBFileHelper.port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void SendingWithNoDeviceListeningReturnsZerosAndDoesNotThrow()
+        {
+            int port = ADBFileHelper.port;
+            ADBFileHelper.port = FreePort();
             ADBFileHelper._sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             try
             {
                 Assert.Equal(new byte[8], ADBFileHelper.sendData(ADBFileHelper.SetOTA()));
+                ADBFileHelper.sendOperationData(ADBFileHelper.SetOpenOrClose(0, 36, 1));
             }
             finally
             {
@@ -88,6 +96,65 @@ namespace SoldeRo.Tests
 
             Assert.Equal(version, device.Frames.Last());
             Assert.Equal(version.Concat(new byte[1024 - version.Length]), answer);
+        }
+
+        [Fact]
+        public void AsyncTcpClientConnectsAgainOnceTheForwardIsListening()
+        {
+            AsyncTCPClient.port = FreePort();
+            AsyncTCPClient._sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            try
+            {
+                var refused = Assert.ThrowsAny<SocketException>(() => AsyncTCPClient.sendData(ADBFileHelper.SetOTA()));
+                Assert.Equal(SocketError.ConnectionRefused, refused.SocketErrorCode);
+            }
+            finally
+            {
+                AsyncTCPClient.port = ADBFileHelper.port;
+            }
+
+            byte[] version = ADBFileHelper.GetOTAVersion();
+            Assert.Equal(version, AsyncTCPClient.sendData(version).Take(version.Length));
+        }
+
+        private static bool Released(Socket socket)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                try
+                {
+                    _ = socket.Available;
+                }
+                catch (ObjectDisposedException)
+                {
+                    return true;
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        [Fact]
+        public void ReceiveLoopsEndAndReleaseTheSocketWhenTheDeviceHangsUp()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                foreach (Action<Socket> receive in new Action<Socket>[] { ADBFileHelper.AsynRecive, AsyncTCPClient.AsynRecive })
+                {
+                    var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    socket.Connect(listener.LocalEndpoint);
+                    receive(socket);
+                    listener.AcceptSocket().Close();
+
+                    Assert.True(Released(socket));
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
     }
 }
