@@ -104,7 +104,10 @@ namespace SoldeRo.ViewModel
         /// </summary>
         private void Timer1_Tick(object sender, EventArgs e)
         { 
-            mainModel.SheBei = App.shareData.SheBei;
+            if (App.shareData != null)
+            {
+                mainModel.SheBei = App.shareData.SheBei;
+            }
         }
 
         #region 侧边栏事件

@@ -323,7 +323,10 @@ namespace SoldeRo.ViewModel
                 else if (quickPath.Count < 1)
                 {
                     //创建
-                    CreateShortcut(systemStartPath, QuickName, appAllPath, QuickName);
+                    if (!CreateShortcut(systemStartPath, QuickName, appAllPath, QuickName))
+                    {
+                        throw new Exception("创建开机启动快捷方式失败");
+                    }
                 }
             }
             else
@@ -367,8 +370,9 @@ namespace SoldeRo.ViewModel
                 shortcut.Save();
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogHelper.Error("Error:PageSZViewModel-CreateShortcut:" + ex.Message);
             }
             return false;
         }

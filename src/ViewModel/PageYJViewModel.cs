@@ -87,7 +87,7 @@ namespace SoldeRo.ViewModel
                     // are not drawn.
                     if (YJIV != null)
                     {
-                        Dispatcher.CurrentDispatcher.Invoke(() =>
+                        YJIV.Dispatcher.Invoke(() =>
                         {
                             if (App.shareData.CurrentShowData != null)
                             {
@@ -209,7 +209,7 @@ namespace SoldeRo.ViewModel
             }
             if (App.shareData.CurrentShowData != null)
             {
-                if (App.shareData.CurrentShowData.DataValue != null)
+                if (!string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue) && YJIV != null)
                 {
                     YJIV.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                     YJIV.DataUnit = App.shareData.CurrentShowData.DataUnit;
@@ -219,8 +219,9 @@ namespace SoldeRo.ViewModel
 
         void OrderPlayComplete(object sender, RoutedEventArgs e)
         {
-            // The guard keeps a timer that is already running from being started again.
-            if (!App.TimerOrderPlay.IsEnabled)
+            // The guard keeps a timer that is already running, or whose play mode is no longer
+            // chosen, from being started again.
+            if (!App.TimerOrderPlay.IsEnabled && App.shareData.CurrentPlayFiles.PlayModel == "循环播放")
             {
                 App.TimerOrderPlay.Start();
             }
@@ -228,7 +229,7 @@ namespace SoldeRo.ViewModel
 
         void RandomPlayComplete(object sender, RoutedEventArgs e)
         {
-            if (!App.TimerRandomPlay.IsEnabled)
+            if (!App.TimerRandomPlay.IsEnabled && App.shareData.CurrentPlayFiles.PlayModel == "随机播放")
             {
                 App.TimerRandomPlay.Start();
             }
@@ -384,8 +385,8 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                currentSecond1++;
                 int xv = currentSecond1;
+                currentSecond1++;
                 double yv = 0;
                 if (!string.IsNullOrEmpty(pageYJModel.CpuWenDu.DataValue))
                 {
@@ -403,8 +404,8 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                currentSecond2++;
                 int xv = currentSecond2;
+                currentSecond2++;
                 double yv = 0;
                 if (!string.IsNullOrEmpty(pageYJModel.CpuHxWenDu.DataValue))
                 {
@@ -421,8 +422,8 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                currentSecond3++;
                 int xv = currentSecond3;
+                currentSecond3++;
                 double yv = 0;
                 if (!string.IsNullOrEmpty(pageYJModel.CpuFuZai.DataValue))
                 {
@@ -491,7 +492,10 @@ namespace SoldeRo.ViewModel
                     {
                         pageYJModel.MainData = App.shareData.CurrentShowData;
                         pageYJModel.SecondData = App.shareData.CurrentShowData.DataName;
-                        met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        if (!string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
+                        {
+                            met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        }
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
                     }
                     else
@@ -566,7 +570,7 @@ namespace SoldeRo.ViewModel
                             met.DataType = ImageVideo.ShowType.NONE;
                         }
                     }
-                    if (App.shareData.CurrentShowData != null)
+                    if (App.shareData.CurrentShowData != null && !string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
                     {
                         met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
@@ -647,9 +651,9 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                // FileUrl is appended to the working directory as it stands, so it must begin with
+                // FileUrl is appended to the program's folder as it stands, so it must begin with
                 // "/" to form a path.
-                string url = System.Environment.CurrentDirectory.ToString().Replace("\\", "/") + pf.FileUrl;
+                string url = System.Windows.Forms.Application.StartupPath.Replace("\\", "/") + pf.FileUrl;
 
                 // For example, "/LocalVideo/a.mp4" gives the remote name "a.mp4"; a URL without
                 // that folder keeps its full text.
