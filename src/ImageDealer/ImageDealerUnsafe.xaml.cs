@@ -208,12 +208,13 @@ namespace SoldeRo.ImageDealer
 
                     Int32Rect rect = new Int32Rect(thisLeft, thisTop, thisCropWidth, thisCropHeight);
 
-                    // Bytes per row. Example: 400 px at 32 bits per pixel is 1600 bytes. The
-                    // buffer holds exactly Height rows of this size.
-                    int stride = (rect.Width * image.Format.BitsPerPixel) / 8;
+                    // Bytes per row, rounded up to whole bytes. Example: 400 px at 32 bits per pixel
+                    // is 1600 bytes. The buffer holds exactly Height rows of this size, and the crop
+                    // keeps the source's pixel format.
+                    int stride = (rect.Width * image.Format.BitsPerPixel + 7) / 8;
                     byte[] data = new byte[rect.Height * stride];
                     image.CopyPixels(rect, data, stride, 0);
-                    var NewImage = BitmapSource.Create(thisCropWidth, thisCropHeight, 0.0, 0.0, PixelFormats.Bgr32, null, data, stride);
+                    var NewImage = BitmapSource.Create(thisCropWidth, thisCropHeight, 0.0, 0.0, image.Format, image.Palette, data, stride);
 
                     if (OnCutImage != null)
                     {
@@ -241,19 +242,29 @@ namespace SoldeRo.ImageDealer
             return target;
         }
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
-        /// Returns null on any failure instead of throwing.
+        /// Returns null on any failure instead of throwing. The GDI bitmap made on the way is
+        /// deleted.
         /// </summary>
         public BitmapSource ToBitmapSource(System.Drawing.Bitmap bmp)
         {
             BitmapSource bitmapSource;
+            IntPtr hBitmap = IntPtr.Zero;
             try
             {
-                bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                hBitmap = bmp.GetHbitmap();
+                bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
             }
             catch
             {
                 bitmapSource = null;
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
             }
             return bitmapSource;
         }
@@ -305,7 +316,7 @@ namespace SoldeRo.ImageDealer
             {
                 // Records the press point and the area's position at that moment. DragMove offsets
                 // from these, so they must be captured before any movement.
-                MouseDownPoint = Mouse.GetPosition(e.Source as FrameworkElement);
+                MouseDownPoint = e.GetPosition(MainGrid);
                 MouseDownLocate = ImageArea.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
                 // The edges are excluded. A press exactly on the border does not start a move.
                 if (MouseDownLocate.X < MouseDownPoint.X && MouseDownPoint.X < MouseDownLocate.X + ImageArea.ActualWidth
@@ -352,16 +363,10 @@ namespace SoldeRo.ImageDealer
                     if (rect.Y + rect.Height + MaxMargin > ip.Y + SoureceImage.ActualHeight)
                         rect.Height = ip.Y + SoureceImage.ActualHeight - rect.Y - MaxMargin;
 
-                    if (SoureceImage.ActualWidth < SoureceImage.ActualHeight)
-                    {
-                        ImageArea.Width = SoureceImage.ActualWidth;
-                        ImageArea.Height = SoureceImage.ActualWidth;
-                    }
-                    else
-                    {
-                        ImageArea.Width = SoureceImage.ActualHeight;
-                        ImageArea.Height = SoureceImage.ActualHeight;
-                    }
+                    // A handle dragged past the opposite edge leaves no area rather than a negative
+                    // size.
+                    ImageArea.Width = Math.Max(rect.Width, 0);
+                    ImageArea.Height = Math.Max(rect.Height, 0);
                     // Left/Top alignment turns Margin into an absolute offset inside MainGrid.
                     // Under Center alignment the same Margin would shift the area off-centre
                     // instead.

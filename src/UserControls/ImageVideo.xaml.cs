@@ -39,7 +39,7 @@ namespace SoldeRo.UserControls
             DependencyProperty.Register("ImgType", typeof(ImageType), typeof(ImageVideo), new FrameworkPropertyMetadata(ImageType.Image));
 
         public static readonly RoutedEvent PlayCompleteEvent =
-            EventManager.RegisterRoutedEvent("PlayCompleteEvent", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventArgs<object>), typeof(ImageVideo));
+            EventManager.RegisterRoutedEvent("PlayCompleteEvent", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ImageVideo));
 
 
 
@@ -52,10 +52,10 @@ namespace SoldeRo.UserControls
             set
             {
                 //图片路径
-                Uri uri = new Uri(Environment.CurrentDirectory.ToString() + SourceUrl, UriKind.RelativeOrAbsolute);
+                Uri uri = new Uri(System.Windows.Forms.Application.StartupPath + SourceUrl, UriKind.RelativeOrAbsolute);
 
                 // uri was built from SourceUrl at this moment, so SourceUrl must be set before
-                // ImgType. It is appended straight to Environment.CurrentDirectory, so it needs a
+                // ImgType. It is appended straight to the program's folder, so it needs a
                 // leading separator, as in "\a.gif".
                 if (value == ImageType.Image)
                 {
@@ -98,9 +98,10 @@ namespace SoldeRo.UserControls
                     this.MyVideo.Height = MyDockPanel.Height;
 
 
+                    this.MyVideo.MediaEnded -= MyVideo_MediaEnded;
                     this.MyVideo.MediaEnded += MyVideo_MediaEnded;
                     //视频源
-                    this.MyVideo.Source = new Uri(Environment.CurrentDirectory.ToString() + SourceUrl, UriKind.RelativeOrAbsolute);
+                    this.MyVideo.Source = new Uri(System.Windows.Forms.Application.StartupPath + SourceUrl, UriKind.RelativeOrAbsolute);
 
 
                     // Video always starts as Uniform and muted, whatever Stretch was set before.
@@ -109,7 +110,7 @@ namespace SoldeRo.UserControls
                     //播放视频
                     this.MyVideo.Play();
 
-                    AnimationBehavior.SetSourceUri(MyImage, uri);
+                    AnimationBehavior.SetSourceUri(MyImage, null);
                     MyImage.Source = null;
 
                 }

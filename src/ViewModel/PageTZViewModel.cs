@@ -289,7 +289,7 @@ namespace SoldeRo.ViewModel
             {
                 OpenFileDialog fileDialog = new OpenFileDialog();
 
-                fileDialog.Filter = "Files|*.jpg;*.png;*. bmp;*.gif;*.avi;*.mp4;";
+                fileDialog.Filter = "Files|*.jpg;*.png;*.bmp;*.gif;*.avi;*.mp4;";
                 fileDialog.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory + "LocalVideo\\";
 
                 string strUrl = "";
@@ -310,6 +310,7 @@ namespace SoldeRo.ViewModel
                         MagickImage image = new MagickImage(fileDialog.FileName);
                         int width = (int)image.Width;
                         int height = (int)image.Height;
+                        image.Dispose();
                         // Both sides are checked separately. A 640x360 image is shrunk because its
                         // width is over 480, while a 480x480 image is kept as is.
                         if (width> 480 || height> 480)
@@ -560,6 +561,7 @@ namespace SoldeRo.ViewModel
 
                     strValue = "0";
                 }
+                XmlHelper.WriteInfo(strUrl, "IsCloseOrShow", strValue);
             }
             catch (Exception ex)
             {
@@ -1151,6 +1153,7 @@ namespace SoldeRo.ViewModel
                         messageBox.Rotate(90);
 
                         messageBox.Write(strNewUrl);
+                        messageBox.Dispose();
                     }
 
 
@@ -1221,6 +1224,7 @@ namespace SoldeRo.ViewModel
                         messageBox.Rotate(-90);
                         
                         messageBox.Write(strNewUrl);
+                        messageBox.Dispose();
                     }
 
                     pageXSModel.SecondVideoUrl = strNewUrl;

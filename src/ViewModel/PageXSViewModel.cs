@@ -168,9 +168,9 @@ namespace SoldeRo.ViewModel
                 {
                     if (XSIV != null)
                     {
-                        // Dispatcher.CurrentDispatcher belongs to whichever thread raised the
-                        // change, so the lambda runs on that thread.
-                        Dispatcher.CurrentDispatcher.Invoke((Action)(() =>
+                        // The preview's own dispatcher runs the lambda on the UI thread, whichever
+                        // thread raised the change.
+                        XSIV.Dispatcher.Invoke((Action)(() =>
                         {
                             //处理UI的逻辑
                             if (App.shareData.CurrentShowData != null)
@@ -369,11 +369,11 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                // The local copy is resolved against the working directory, not BaseDirectory.
+                // The local copy is resolved against the program's folder.
                 // FileUrl starts with "/", so "C:/App" + "/LocalVideo/media1.jpg" gives the full
                 // path. Failures are only logged, so callers go on to send the play command either
                 // way.
-                string strFileName = System.Environment.CurrentDirectory.ToString().Replace("\\", "/") + pf.FileUrl;
+                string strFileName = System.Windows.Forms.Application.StartupPath.Replace("\\", "/") + pf.FileUrl;
                 var fileName = pf.FileUrl.Split('/')[pf.FileUrl.Split('/').Length - 1];
                 var state = ADBHelper.PushFile(strFileName, fileName);
             }
@@ -916,7 +916,7 @@ namespace SoldeRo.ViewModel
                 string ss = "/LocalVideo/media4.jpg";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
-                pf.PlayOrder = 3;
+                pf.PlayOrder = 4;
                 pf.PlayType = "默认设置";
                 pageXSModel.PreviewFile = pf;
                 XSIV.SourceUrl = pf.FileUrl;
@@ -961,7 +961,7 @@ namespace SoldeRo.ViewModel
                     }
                     return;
                 }
-                string a = System.Environment.CurrentDirectory.ToString().Replace("\\", "/");
+                string a = System.Windows.Forms.Application.StartupPath.Replace("\\", "/");
                 var url = a + oldFileUrl;
 
                 ((MediaElement)obj[1]).Source = null;
@@ -995,13 +995,14 @@ namespace SoldeRo.ViewModel
                     // original, then Write encodes it again into the original path. Magick.NET
                     // picks the output format from that path's extension, which the temp file
                     // shares.
-                    var newImage = new MagickImage(pageXSModel.SecondVideoUrl);
-                    File.Copy(pageXSModel.SecondVideoUrl, url, true);
-                    pageXSModel.PlayModeFile = oldFileUrl;
-                    newImage.Write(url);
-                    newImage.Dispose();
+                    using (var newImage = new MagickImage(pageXSModel.SecondVideoUrl))
+                    {
+                        File.Copy(pageXSModel.SecondVideoUrl, url, true);
+                        pageXSModel.PlayModeFile = oldFileUrl;
+                        newImage.Write(url);
+                    }
                 }
-                App.shareData.PreviewFile = pageXSModel.PreviewFile = oldpf;
+                App.shareData.NewPlayFile = App.shareData.PreviewFile = pageXSModel.PreviewFile = oldpf;
                 pageXSModel.PlayModeFile = pageXSModel.PreviewFile.FileUrl;
                 XmlHelper.WriteInfo(strUrl, "PlayModeFile", pageXSModel.PlayModeFile);
                 // Built-in metric images are not play list entries, so only other files are
@@ -1042,7 +1043,7 @@ namespace SoldeRo.ViewModel
                 }
                 // Restores the same state as the success path, so the page and device go back to
                 // the file that was showing.
-                App.shareData.PreviewFile = pageXSModel.PreviewFile = oldpf;
+                App.shareData.NewPlayFile = App.shareData.PreviewFile = pageXSModel.PreviewFile = oldpf;
                 pageXSModel.PlayModeFile = pageXSModel.PreviewFile.FileUrl;
                 XmlHelper.WriteInfo(strUrl, "PlayModeFile", pageXSModel.PlayModeFile);
                 if (!pageXSModel.PlayModeFile.Contains("media1.jpg") && !pageXSModel.PlayModeFile.Contains("media2.jpg") && !pageXSModel.PlayModeFile.Contains("media3.jpg") && !pageXSModel.PlayModeFile.Contains("media4.jpg"))
@@ -1076,7 +1077,7 @@ namespace SoldeRo.ViewModel
                 pageXSModel.PlayModeFile = null;
                 var temp = App.shareData.NewPlayFile;
                 App.shareData.NewPlayFile = null;
-                string a = System.Environment.CurrentDirectory.ToString().Replace("\\", "/");
+                string a = System.Windows.Forms.Application.StartupPath.Replace("\\", "/");
                 var oldFileUrl = App.shareData.CurrentPlayFiles.CurrentFile.FileUrl;
                 var url = a + oldFileUrl;
                 if (pageXSModel.SecondVideoUrl.EndsWith("mp4"))
@@ -1097,16 +1098,18 @@ namespace SoldeRo.ViewModel
                 }
                 else
                 {
-                    var newImage = new MagickImage(pageXSModel.SecondVideoUrl);
-                    File.Copy(pageXSModel.SecondVideoUrl, url, true);
-                    pageXSModel.PlayModeFile = oldFileUrl;
-                    newImage.Write(url);
+                    using (var newImage = new MagickImage(pageXSModel.SecondVideoUrl))
+                    {
+                        File.Copy(pageXSModel.SecondVideoUrl, url, true);
+                        pageXSModel.PlayModeFile = oldFileUrl;
+                        newImage.Write(url);
+                    }
                 }
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = oldFileUrl;
                 pf.PlayOrder = App.shareData.CurrentPlayFiles.CurrentFile.PlayOrder;
                 pf.PlayType = App.shareData.CurrentPlayFiles.CurrentFile.PlayType;
-                App.shareData.PreviewFile = pageXSModel.PreviewFile = pf;
+                App.shareData.NewPlayFile = App.shareData.PreviewFile = pageXSModel.PreviewFile = pf;
                 pageXSModel.PlayModeFile = pageXSModel.PreviewFile.FileUrl;
                 XmlHelper.WriteInfo(strUrl, "PlayModeFile", pageXSModel.PlayModeFile);
                 XmlHelper.WritePlayFileInfo(strPlayFileUrl, "sys", pageXSModel.PlayModeFile);
@@ -1155,8 +1158,8 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 // The adjustment dialog opens on the file currently previewed, resolved against
-                // the working directory.
-                PageTZ pageTZ = new PageTZ(Environment.CurrentDirectory.ToString() + XSIV.SourceUrl);
+                // the program's folder.
+                PageTZ pageTZ = new PageTZ(System.Windows.Forms.Application.StartupPath + XSIV.SourceUrl);
                 if (pageTZ.ShowDialog() == true)
                 {
                     var url = pageTZ.ImageVideoUrl;
@@ -1716,6 +1719,7 @@ namespace SoldeRo.ViewModel
                         var newImage = new MagickImage(met.Source.ToString());
                         newImage.Rotate(-90);
                         newImage.Write(newFile);
+                        newImage.Dispose();
                     }
                     pageXSModel.SecondVideoUrl = newFile;
                     met.Source = null;

@@ -45,6 +45,7 @@ namespace SoldeRo.Views
             {
                 //注册属性事件
                 App.shareData.PropertyChanged += ShareData_PropertyChanged;
+                Closed += (sender, e) => App.shareData.PropertyChanged -= ShareData_PropertyChanged;
 
                 InitializeComponent();
 
@@ -122,7 +123,7 @@ namespace SoldeRo.Views
                 {
                     myImageDealer.Visibility = Visibility.Visible;
 
-                    BitmapImage image = new BitmapImage(new Uri(Environment.CurrentDirectory.ToString() + myImg.SourceUrl, UriKind.Absolute));
+                    BitmapImage image = new BitmapImage(new Uri(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl, UriKind.Absolute));
                     myImageDealer.BitSource = image;
                     myImageDealer.OnCutImaging += MyImageDealer_OnCutImaging;
                 }
@@ -187,8 +188,8 @@ namespace SoldeRo.Views
                 ImageVideoUrl = myImg.SourceUrl;
 
                 // Setting DialogResult closes a window shown with ShowDialog and returns this
-                // value to the caller.
-                this.DialogResult = true;
+                // value to the caller: false when no file could be copied in.
+                this.DialogResult = !string.IsNullOrEmpty(ImageVideoUrl);
             }
             catch (Exception ex)
             {
@@ -241,7 +242,7 @@ namespace SoldeRo.Views
                 {
                     myImageDealer.Visibility = Visibility.Visible;
 
-                    BitmapImage image = new BitmapImage(new Uri(Environment.CurrentDirectory.ToString() + myImg.SourceUrl, UriKind.Absolute));
+                    BitmapImage image = new BitmapImage(new Uri(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl, UriKind.Absolute));
                     myImageDealer.BitSource = image;
                     // Each click subscribes again; the handler only overwrites cutImgInfo, so
                     // repeated calls store the same selection.
@@ -394,7 +395,7 @@ namespace SoldeRo.Views
 
                 if (myImg.SourceUrl.EndsWith("mp4"))
                 {
-                    VideoHelper.RotateVideo(Environment.CurrentDirectory.ToString() + myImg.SourceUrl.ToString(), newFileNameEx, 1);
+                    VideoHelper.RotateVideo(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl.ToString(), newFileNameEx, 1);
                 }
                 else if (myImg.SourceUrl.EndsWith("avi"))
                 {
@@ -413,7 +414,7 @@ namespace SoldeRo.Views
                     // Coalesce expands each GIF frame to the full canvas first; rotating optimized
                     // partial frames one by one would leave their offsets pointing at the
                     // unrotated layout.
-                    MagickImageCollection Collection = new MagickImageCollection(new FileInfo(Environment.CurrentDirectory + myImg.SourceUrl));
+                    MagickImageCollection Collection = new MagickImageCollection(new FileInfo(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl));
                     Collection.Coalesce();
 
                     foreach (MagickImage image in Collection)
@@ -428,10 +429,9 @@ namespace SoldeRo.Views
                 }
                 else
                 {
-                    // SourceUrl starts with "/", so it is appended to the current directory. Reads
-                    // resolve there while writes use BaseDirectory, so both must name the same
-                    // folder.
-                    MagickImage image = new MagickImage(Environment.CurrentDirectory + myImg.SourceUrl);
+                    // SourceUrl starts with "/", so it is appended to the program's folder, where
+                    // the writes under BaseDirectory land too.
+                    MagickImage image = new MagickImage(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl);
                     image.Rotate(90);
                     image.Write(newFileNameEx);
                     image.Dispose();
@@ -498,7 +498,7 @@ namespace SoldeRo.Views
 
                 if (myImg.SourceUrl.ToString().EndsWith("mp4"))
                 {
-                    VideoHelper.RotateVideo(Environment.CurrentDirectory.ToString() + myImg.SourceUrl.ToString(), NewFileNameEx, 2);
+                    VideoHelper.RotateVideo(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl.ToString(), NewFileNameEx, 2);
                 }
                 else if (myImg.SourceUrl.ToString().EndsWith("avi"))
                 {
@@ -514,7 +514,7 @@ namespace SoldeRo.Views
                 }
                 else if (myImg.SourceUrl.EndsWith("gif"))
                 {
-                    MagickImageCollection Collection = new MagickImageCollection(new FileInfo(Environment.CurrentDirectory + myImg.SourceUrl));
+                    MagickImageCollection Collection = new MagickImageCollection(new FileInfo(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl));
                     Collection.Coalesce();
 
                     foreach (MagickImage image in Collection)
@@ -527,7 +527,7 @@ namespace SoldeRo.Views
                 }
                 else
                 {
-                    MagickImage image = new MagickImage(Environment.CurrentDirectory + myImg.SourceUrl);
+                    MagickImage image = new MagickImage(System.Windows.Forms.Application.StartupPath + myImg.SourceUrl);
                     image.Rotate(-90);
                     image.Write(NewFileNameEx);
                     image.Dispose();

@@ -106,11 +106,11 @@ namespace SoldeRo.Views
                 App.shareData.PreviewFile = 
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
-                CheckImageVideoType();
-                CheckImageVideoType();
                 ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuFuZai;
                 App.shareData.CurrentShowData.TNumber = 1;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
+                CheckImageVideoType();
+                CheckImageVideoType();
             }
             else if (((Image)sender).Tag.ToString().EndsWith("media2.jpg"))
             {
@@ -123,10 +123,10 @@ namespace SoldeRo.Views
                 App.shareData.PreviewFile = 
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
-                CheckImageVideoType();
                 ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuWenDu;
                 App.shareData.CurrentShowData.TNumber = 2;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
+                CheckImageVideoType();
             }
             else if (((Image)sender).Tag.ToString().EndsWith("media3.jpg"))
             {
@@ -139,10 +139,10 @@ namespace SoldeRo.Views
                 App.shareData.PreviewFile = 
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
-                CheckImageVideoType();
                 ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.Voltage;
                 App.shareData.CurrentShowData.TNumber = 3;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
+                CheckImageVideoType();
             }
             else if (((Image)sender).Tag.ToString().EndsWith("media4.jpg"))
             {
@@ -155,10 +155,10 @@ namespace SoldeRo.Views
                 App.shareData.PreviewFile =
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
-                CheckImageVideoType();
                 ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = App.shareData.CpuPower;
                 App.shareData.CurrentShowData.TNumber = 4;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
+                CheckImageVideoType();
             }
             else
             {
@@ -174,9 +174,9 @@ namespace SoldeRo.Views
                 App.shareData.PreviewFile =
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = fileName;
-                CheckImageVideoType();
                 ((PageXSViewModel)DataContext).pageXSModel.MainData = App.shareData.CurrentShowData = null;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = null;
+                CheckImageVideoType();
             }
         }
 
@@ -208,7 +208,7 @@ namespace SoldeRo.Views
         {
             // The extension test is case-sensitive and has no dot, so "clip.MP4" is shown as an
             // image.
-            if (App.shareData.NewPlayFile.FileUrl.EndsWith("mp4") || App.shareData.NewPlayFile.FileUrl.EndsWith("avi"))
+            if (App.shareData.PreviewFile.FileUrl.EndsWith("mp4") || App.shareData.PreviewFile.FileUrl.EndsWith("avi"))
             {
                 myImg.ImgType = ImageVideo.ImageType.Video;
                 myImg.DataType = ImageVideo.ShowType.NONE;
@@ -235,7 +235,7 @@ namespace SoldeRo.Views
                 myImg.ImgType = ImageVideo.ImageType.Image;
                 // Unlike the video test, the gif test ignores case. Gifs keep their aspect ratio,
                 // and other pictures are stretched to fill.
-                if (App.shareData.NewPlayFile.FileUrl.ToLower().EndsWith(".gif"))
+                if (App.shareData.PreviewFile.FileUrl.ToLower().EndsWith(".gif"))
                 {
                     myImg.Stretch = ImageVideo.StretchType.Uniform;
                 }
@@ -245,19 +245,19 @@ namespace SoldeRo.Views
                 }
                 // The four default pictures are told apart by file name suffix only. The same
                 // suffixes are tested in the click handlers and in DeleteMenu_Click.
-                if (App.shareData.NewPlayFile.FileUrl.EndsWith("media1.jpg"))
+                if (App.shareData.PreviewFile.FileUrl.EndsWith("media1.jpg"))
                 {
                     myImg.DataType = ImageVideo.ShowType.CPU使用率;
                 }
-                else if (App.shareData.NewPlayFile.FileUrl.EndsWith("media2.jpg"))
+                else if (App.shareData.PreviewFile.FileUrl.EndsWith("media2.jpg"))
                 {
                     myImg.DataType = ImageVideo.ShowType.CPU温度;
                 }
-                else if (App.shareData.NewPlayFile.FileUrl.EndsWith("media3.jpg"))
+                else if (App.shareData.PreviewFile.FileUrl.EndsWith("media3.jpg"))
                 {
                     myImg.DataType = ImageVideo.ShowType.CPU电压;
                 }
-                else if (App.shareData.NewPlayFile.FileUrl.EndsWith("media4.jpg"))
+                else if (App.shareData.PreviewFile.FileUrl.EndsWith("media4.jpg"))
                 {
                     myImg.DataType = ImageVideo.ShowType.CPU功耗;
                 }
@@ -266,8 +266,8 @@ namespace SoldeRo.Views
                     myImg.DataType = ImageVideo.ShowType.NONE;
                 }
             }
-            // Skipped when no readout is selected, as with custom files.
-            if (App.shareData.CurrentShowData != null)
+            // Skipped when no readout is selected, as with custom files, or it has no value yet.
+            if (App.shareData.CurrentShowData != null && !string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
             {
                 myImg.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                 myImg.DataUnit = App.shareData.CurrentShowData.DataUnit;
@@ -275,18 +275,19 @@ namespace SoldeRo.Views
         }
 
         /// <summary>
-        /// Starts the timer only if it is stopped, so a second PlayComplete does not restart it.
+        /// Starts the timer only if it is stopped and its play mode is still chosen, so a second
+        /// PlayComplete does not restart it.
         /// </summary>
         private void OrderPlayComplete(object sender, RoutedEventArgs e)
         {
-            if (!App.TimerOrderPlay.IsEnabled)
+            if (!App.TimerOrderPlay.IsEnabled && App.shareData.CurrentPlayFiles.PlayModel == "循环播放")
             {
                 App.TimerOrderPlay.Start();
             }
         }
         private void RandomPlayComplete(object sender, RoutedEventArgs e)
         {
-            if (!App.TimerRandomPlay.IsEnabled)
+            if (!App.TimerRandomPlay.IsEnabled && App.shareData.CurrentPlayFiles.PlayModel == "随机播放")
             {
                 App.TimerRandomPlay.Start();
             }
@@ -308,8 +309,7 @@ namespace SoldeRo.Views
                     PlayOrder = 1,
                     PlayType = "默认设置"
                 };
-                // NewPlayFile goes first in this chain because CheckImageVideoType picks the media
-                // type and readout from NewPlayFile.
+                // A list button both previews the file and makes it the new play file.
                 App.shareData.NewPlayFile = App.shareData.PreviewFile =
                     ((PageXSViewModel)DataContext).pageXSModel.PreviewFile = file;
                 myImg.SourceUrl = file.FileUrl;
@@ -318,7 +318,7 @@ namespace SoldeRo.Views
                 // on that readout. Numbers 1 to 4 follow media1 to media4.
                 App.shareData.CurrentShowData.TNumber = 1;
                 ((PageXSViewModel)DataContext).pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
-                // CheckImageVideoType runs last so it sees both the NewPlayFile and the
+                // CheckImageVideoType runs last so it sees both the PreviewFile and the
                 // CurrentShowData assigned above. It reads those shared values, not this method's
                 // locals.
                 CheckImageVideoType();
@@ -400,6 +400,7 @@ namespace SoldeRo.Views
             MenuItem mi1 = new MenuItem();
             mi1.Header = "删除";
             mi1.Click += DeleteMenu_Click;
+            cm.Items.Add(mi1);
             ((PUButton)sender).ContextMenu = cm;
         }
 
