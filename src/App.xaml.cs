@@ -38,18 +38,18 @@ namespace SoldeRo
                 SetLanguage(chinese);
                 shareData = new ShareData
                 {
-                    CpuWenDu = new CpuDate { DataUnit = "℃" },
-                    CpuHxWenDu = new CpuDate { DataUnit = "℃" },
-                    CpuFuZai = new CpuDate { DataUnit = "%" },
-                    CpuPower = new CpuDate { DataUnit = "W" },
-                    CpuFszs = new CpuDate { DataUnit = "RPM" },
-                    Memory = new CpuDate { DataUnit = "%" },
-                    CpuType = new CpuDate { DataUnit = "" },
-                    CpuSpeed = new CpuDate { DataUnit = "MHz" },
-                    Voltage = new CpuDate { DataUnit = "V" },
-                    CpuSpe = new CpuDate { DataUnit = "dB" },
-                    CpuSbzs = new CpuDate { DataUnit = "RPM" },
-                    CpuJxfs = new CpuDate { DataUnit = "RPM" },
+                    CpuWenDu = new CpuData { DataUnit = "℃" },
+                    CpuHxWenDu = new CpuData { DataUnit = "℃" },
+                    CpuFuZai = new CpuData { DataUnit = "%" },
+                    CpuPower = new CpuData { DataUnit = "W" },
+                    CpuFszs = new CpuData { DataUnit = "RPM" },
+                    Memory = new CpuData { DataUnit = "%" },
+                    CpuType = new CpuData { DataUnit = "" },
+                    CpuSpeed = new CpuData { DataUnit = "MHz" },
+                    Voltage = new CpuData { DataUnit = "V" },
+                    CpuSpe = new CpuData { DataUnit = "dB" },
+                    CpuSbzs = new CpuData { DataUnit = "RPM" },
+                    CpuJxfs = new CpuData { DataUnit = "RPM" },
                     ConnectStatus = new DeviceConnectStatus { StatusKey = chinese ? 0 : 1 }
                 };
                 TimerOrderPlay = new DispatcherTimer { Interval = TimeSpan.FromSeconds(10) };
@@ -62,7 +62,7 @@ namespace SoldeRo
                 {
                     // The same reading and TNumber PageXSViewModel.CheckImageVideoType gives each
                     // default screen.
-                    CpuDate[] readings = { shareData.CpuFuZai, shareData.CpuWenDu, shareData.Voltage, shareData.CpuPower };
+                    CpuData[] readings = { shareData.CpuFuZai, shareData.CpuWenDu, shareData.Voltage, shareData.CpuPower };
                     int[] numbers = { 5, 0, 3, 4 };
                     shareData.CurrentShowData = readings[current.PlayOrder - 1];
                     shareData.CurrentShowData.TNumber = numbers[current.PlayOrder - 1];
@@ -238,12 +238,12 @@ namespace SoldeRo
             try
             {
                 GetCPUTemp.GetShareData(shareData);
-                int cpuFan = WinRingHelperNCT5532D.GetDate(1);
-                int systemFan = WinRingHelperNCT5532D.GetDate(2);
+                int cpuFan = WinRingHelperNCT5532D.GetData(1);
+                int systemFan = WinRingHelperNCT5532D.GetData(2);
                 if (cpuFan == 0 && systemFan == 0)
                 {
-                    cpuFan = WinRingHelperNCT6102D.GetDate(1);
-                    systemFan = WinRingHelperNCT6102D.GetDate(2);
+                    cpuFan = WinRingHelperNCT6102D.GetData(1);
+                    systemFan = WinRingHelperNCT6102D.GetData(2);
                 }
                 shareData.CpuFszs.DataValue = cpuFan.ToString();
                 shareData.CpuJxfs.DataValue = systemFan.ToString();
@@ -260,7 +260,7 @@ namespace SoldeRo
             }
         }
 
-        private static int Tenths(CpuDate reading)
+        private static int Tenths(CpuData reading)
         {
             return (int)(Convert.ToDouble(reading.DataValue) * 10);
         }

@@ -149,9 +149,9 @@ namespace SoldeRo
           }
         }
       }
-      catch (Exception xx)
+      catch (Exception ex)
       {
-        LogHelper.Error("获取硬件数据发生错误GetCPUTemp.cs157:" + xx.Message);
+        LogHelper.Error("获取硬件数据发生错误GetCPUTemp.cs157:" + ex.Message);
       }
     }
   }

@@ -17,11 +17,11 @@ namespace SoldeRo
         /// </summary>
         private static Ols MyOls;
         /// <summary>
-        /// DateType 1 returns the CPU fan value and 2 the system fan value. Any other DateType, or
+        /// DataType 1 returns the CPU fan value and 2 the system fan value. Any other DataType, or
         /// a failed driver start, returns 0. Both fans are read on every call, and the driver is
         /// opened and closed each time.
         /// </summary>
-        public static int GetDate(int DateType)
+        public static int GetData(int DataType)
         {
             if (!InitializeOls())
             {
@@ -48,11 +48,11 @@ namespace SoldeRo
             int CPUValue = GetAndUpdateFanSpeed((ushort)(fBankSel + 0x05), BankNo: 0x04, offset_HSB: 0xc0, offset_LSB: 0xc1);
             int SysValue = GetAndUpdateFanSpeed((ushort)(fBankSel + 0x05), BankNo: 0x04, offset_HSB: 0xc2, offset_LSB: 0xc3);
             DeinitializeOls();
-            if (DateType == 1)
+            if (DataType == 1)
             {
                 return CPUValue;
             }
-            else if (DateType == 2)
+            else if (DataType == 2)
             {
                 return SysValue;
             }

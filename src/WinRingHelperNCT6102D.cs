@@ -18,10 +18,10 @@ namespace SoldeRo
         /// </summary>
         private static Ols MyOls;
         /// <summary>
-        /// DateType 1 returns the CPU fan and 2 the system fan. Other values, or a driver that
+        /// DataType 1 returns the CPU fan and 2 the system fan. Other values, or a driver that
         /// fails to start, give 0. The driver is opened and closed on each call.
         /// </summary>
-        public static int GetDate(int DateType)
+        public static int GetData(int DataType)
         {
             if (!InitializeOls())
             {
@@ -47,11 +47,11 @@ namespace SoldeRo
             int CPUValue = GetAndUpdateFanSpeed((ushort)(fBankSel + 0x05), BankNo: 0, offset_HSB: 0x30, offset_LSB: 0x31);
             int SysValue = GetAndUpdateFanSpeed((ushort)(fBankSel + 0x05), BankNo: 0, offset_HSB: 0x32, offset_LSB: 0x33);
             DeinitializeOls();
-            if (DateType == 1)
+            if (DataType == 1)
             {
                 return CPUValue;
             }
-            else if (DateType == 2)
+            else if (DataType == 2)
             {
                 return SysValue;
             }

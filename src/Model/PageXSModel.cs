@@ -253,11 +253,11 @@ namespace SoldeRo.Model
         }
 
         /// <summary>
-        /// Only replacing the whole CpuDate object raises a change from this class; edits inside
+        /// Only replacing the whole CpuData object raises a change from this class; edits inside
         /// the current instance are not announced here.
         /// </summary>
-        private CpuDate _MainData;
-        public CpuDate MainData
+        private CpuData _MainData;
+        public CpuData MainData
         {
             get { return _MainData; }
             set { _MainData = value; RaisePropertyChanged(() => MainData); }

@@ -9,11 +9,11 @@ namespace SoldeRo.Model
     public class PageYJModel:ShareData
     {
         /// <summary>
-        /// Only replacing the CpuDate object raises a change here; edits inside it are not
+        /// Only replacing the CpuData object raises a change here; edits inside it are not
         /// announced by this class.
         /// </summary>
-        private CpuDate _MainData;
-        public CpuDate MainData
+        private CpuData _MainData;
+        public CpuData MainData
         {
             get { return _MainData; }
             set { _MainData = value; RaisePropertyChanged(() => MainData); }

@@ -6,13 +6,13 @@ namespace SoldeRo.Model
     /// <summary>
     /// Shared bindable state for views. Every setter raises PropertyChanged even when the new value
     /// equals the old one, so bound views refresh on each assignment. Only replacing a whole
-    /// CpuDate, PlayFiles or PlayFile is reported here. Changes made inside an instance that is
+    /// CpuData, PlayFiles or PlayFile is reported here. Changes made inside an instance that is
     /// already held are not reported by this class.
     /// </summary>
     public class ShareData : ObservableObject
     {
-        private CpuDate _CpuWenDu;
-        public CpuDate CpuWenDu
+        private CpuData _CpuWenDu;
+        public CpuData CpuWenDu
         {
             get => _CpuWenDu;
             set
@@ -25,8 +25,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuHxWenDu;
-        public CpuDate CpuHxWenDu
+        private CpuData _CpuHxWenDu;
+        public CpuData CpuHxWenDu
         {
             get => _CpuHxWenDu;
             set
@@ -36,8 +36,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuFuZai;
-        public CpuDate CpuFuZai
+        private CpuData _CpuFuZai;
+        public CpuData CpuFuZai
         {
             get => _CpuFuZai;
             set
@@ -47,8 +47,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuPower;
-        public CpuDate CpuPower
+        private CpuData _CpuPower;
+        public CpuData CpuPower
         {
             get => _CpuPower;
             set
@@ -58,8 +58,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuFszs;
-        public CpuDate CpuFszs
+        private CpuData _CpuFszs;
+        public CpuData CpuFszs
         {
             get => _CpuFszs;
             set
@@ -69,8 +69,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _Memory;
-        public CpuDate Memory
+        private CpuData _Memory;
+        public CpuData Memory
         {
             get => _Memory;
             set
@@ -80,8 +80,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuType;
-        public CpuDate CpuType
+        private CpuData _CpuType;
+        public CpuData CpuType
         {
             get => _CpuType;
             set
@@ -91,8 +91,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuSpeed;
-        public CpuDate CpuSpeed
+        private CpuData _CpuSpeed;
+        public CpuData CpuSpeed
         {
             get => _CpuSpeed;
             set
@@ -102,8 +102,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _Voltage;
-        public CpuDate Voltage
+        private CpuData _Voltage;
+        public CpuData Voltage
         {
             get => _Voltage;
             set
@@ -139,8 +139,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuSpe;
-        public CpuDate CpuSpe
+        private CpuData _CpuSpe;
+        public CpuData CpuSpe
         {
             get => _CpuSpe;
             set
@@ -150,8 +150,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuSbzs;
-        public CpuDate CpuSbzs
+        private CpuData _CpuSbzs;
+        public CpuData CpuSbzs
         {
             get => _CpuSbzs;
             set
@@ -161,8 +161,8 @@ namespace SoldeRo.Model
             }
         }
 
-        private CpuDate _CpuJxfs;
-        public CpuDate CpuJxfs
+        private CpuData _CpuJxfs;
+        public CpuData CpuJxfs
         {
             get => _CpuJxfs;
             set
@@ -174,11 +174,11 @@ namespace SoldeRo.Model
 
 
         /// <summary>
-        /// Holds a reference to one of the CpuDate values above or another instance. Listeners see
+        /// Holds a reference to one of the CpuData values above or another instance. Listeners see
         /// only the swap of reference, not changes within it.
         /// </summary>
-        private CpuDate _CurrentShowData;
-        public CpuDate CurrentShowData
+        private CpuData _CurrentShowData;
+        public CpuData CurrentShowData
         {
             get => _CurrentShowData;
             set

@@ -14,14 +14,14 @@ namespace SoldeRo.Model
             }
         }
 
-        private double _Voltage;
-        public double Voltage
+        private double _Value;
+        public double Value
         {
-            get => _Voltage;
+            get => _Value;
             set
             {
-                _Voltage = value;
-                RaisePropertyChanged(() => Voltage);
+                _Value = value;
+                RaisePropertyChanged(() => Value);
             }
         }
 
@@ -29,10 +29,10 @@ namespace SoldeRo.Model
         /// Assigns through the properties, so construction raises two change notifications. No
         /// handler can be attached yet, so nothing observes them.
         /// </summary>
-        public TemperaturePoint(int number,double voltage)
+        public TemperaturePoint(int number,double value)
         {
             Number = number;
-            Voltage = voltage;
+            Value = value;
         }
     }
 }

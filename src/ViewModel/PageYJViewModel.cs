@@ -252,7 +252,7 @@ namespace SoldeRo.ViewModel
                 // logs the failure.
                 EnumerableDataSource<TemperaturePoint> v1 = new EnumerableDataSource<TemperaturePoint>(cpuTemperature);
                 v1.SetXMapping(x => (obj[1] as HorizontalIntegerAxis).ConvertToDouble(x.Number));
-                v1.SetYMapping(y => y.Voltage);
+                v1.SetYMapping(y => y.Value);
                 (obj[0] as ChartPlotter).AddLineGraph(v1, Colors.White, 1, "CpuTemperature");
                 (obj[0] as ChartPlotter).HorizontalAxis.Remove();
                 (obj[0] as ChartPlotter).AxisGrid.Visibility = Visibility.Hidden;
@@ -301,7 +301,7 @@ namespace SoldeRo.ViewModel
                 }
                 EnumerableDataSource<TemperaturePoint> v1 = new EnumerableDataSource<TemperaturePoint>(cpuHXTemperature);
                 v1.SetXMapping(x => (obj[1] as HorizontalIntegerAxis).ConvertToDouble(x.Number));
-                v1.SetYMapping(y => y.Voltage);
+                v1.SetYMapping(y => y.Value);
                 (obj[0] as ChartPlotter).AddLineGraph(v1, Colors.White, 1, "CpuCoreTemperature");
                 (obj[0] as ChartPlotter).HorizontalAxis.Remove();
                 (obj[0] as ChartPlotter).AxisGrid.Visibility = Visibility.Hidden;
@@ -347,7 +347,7 @@ namespace SoldeRo.ViewModel
                 }
                 EnumerableDataSource<TemperaturePoint> v1 = new EnumerableDataSource<TemperaturePoint>(cpuLoadData);
                 v1.SetXMapping(x => (obj[1] as HorizontalIntegerAxis).ConvertToDouble(x.Number));
-                v1.SetYMapping(y => y.Voltage);
+                v1.SetYMapping(y => y.Value);
                 (obj[0] as ChartPlotter).AddLineGraph(v1, Colors.White, 1, "CpuLoad");
                 (obj[0] as ChartPlotter).HorizontalAxis.Remove();
                 (obj[0] as ChartPlotter).AxisGrid.Visibility = Visibility.Hidden;

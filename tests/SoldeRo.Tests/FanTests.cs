@@ -28,9 +28,9 @@ namespace SoldeRo.Tests
             Ols.PutRegister(0x0295, 4, 0xc3, 0x84);
             Ols.PutRegister(0x0295, 0, 0xc0, 0x7f);
 
-            Assert.Equal(1500, WinRingHelperNCT5532D.GetDate(1));
-            Assert.Equal(900, WinRingHelperNCT5532D.GetDate(2));
-            Assert.Equal(0, WinRingHelperNCT5532D.GetDate(3));
+            Assert.Equal(1500, WinRingHelperNCT5532D.GetData(1));
+            Assert.Equal(900, WinRingHelperNCT5532D.GetData(2));
+            Assert.Equal(0, WinRingHelperNCT5532D.GetData(3));
         }
 
         [Fact]
@@ -42,9 +42,9 @@ namespace SoldeRo.Tests
             Ols.PutRegister(0x0a25, 0, 0x32, 0xff);
             Ols.PutRegister(0x0a25, 0, 0x33, 0xff);
 
-            Assert.Equal(1200, WinRingHelperNCT6102D.GetDate(1));
-            Assert.Equal(0, WinRingHelperNCT6102D.GetDate(2));
-            Assert.Equal(0, WinRingHelperNCT6102D.GetDate(0));
+            Assert.Equal(1200, WinRingHelperNCT6102D.GetData(1));
+            Assert.Equal(0, WinRingHelperNCT6102D.GetData(2));
+            Assert.Equal(0, WinRingHelperNCT6102D.GetData(0));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace SoldeRo.Model
     /// One labelled reading with its unit. DataValue is a string, so any formatting is done by
     /// whoever sets it.
     /// </summary>
-    public class CpuDate : ObservableObject
+    public class CpuData : ObservableObject
     {
         private string _DataName;
         private string _DataValue;
