@@ -190,7 +190,7 @@ namespace SoldeRo
 
             //获取校验位
             uint checkVal = CalculateCheckVal(data);
-            byte[] checkValByts = BitConverter.GetBytes(checkVal);
+            byte[] checkValBytes = BitConverter.GetBytes(checkVal);
             //发送的数据
             byte[] dataToSend = new byte[39];
             // The checksum covers bytes 0..37 and is appended as byte 38.
@@ -198,7 +198,7 @@ namespace SoldeRo
             {
                 if (i == 38)
                 {
-                    dataToSend[i] = checkValByts[0];
+                    dataToSend[i] = checkValBytes[0];
                 }
                 else
                 {
@@ -285,14 +285,14 @@ namespace SoldeRo
 
                 //获取校验位
                 uint checkVal = CalculateCheckVal(data);
-                byte[] checkValByts = BitConverter.GetBytes(checkVal);
+                byte[] checkValBytes = BitConverter.GetBytes(checkVal);
                 //发送的数据
 
                 for (int i = 0; i < 45; i++)
                 {
                     if (i == 44)
                     {
-                        dataToSend[i] = checkValByts[0];
+                        dataToSend[i] = checkValBytes[0];
                     }
                     else
                     {
@@ -356,14 +356,14 @@ namespace SoldeRo
 
             //获取校验位
             uint checkVal = CalculateCheckVal(data);
-            byte[] checkValByts = BitConverter.GetBytes(checkVal);
+            byte[] checkValBytes = BitConverter.GetBytes(checkVal);
             //发送的数据
             byte[] dataToSend = new byte[22];
             for (int i = 0; i < 22; i++)
             {
                 if (i == 21)
                 {
-                    dataToSend[i] = checkValByts[0];
+                    dataToSend[i] = checkValBytes[0];
                 }
                 else
                 {
@@ -396,14 +396,14 @@ namespace SoldeRo
             data[6] = Operation[0];
             //获取校验位
             uint checkVal = CalculateCheckVal(data);
-            byte[] checkValByts = BitConverter.GetBytes(checkVal);
+            byte[] checkValBytes = BitConverter.GetBytes(checkVal);
             //发送的数据
             byte[] dataToSend = new byte[8];
             for (int i = 0; i < 8; i++)
             {
                 if (i == 7)
                 {
-                    dataToSend[i] = checkValByts[0];
+                    dataToSend[i] = checkValBytes[0];
                 }
                 else
                 {
@@ -434,14 +434,14 @@ namespace SoldeRo
 
             //获取校验位
             uint checkVal = CalculateCheckVal(data);
-            byte[] checkValByts = BitConverter.GetBytes(checkVal);
+            byte[] checkValBytes = BitConverter.GetBytes(checkVal);
             //发送的数据
             byte[] dataToSend = new byte[7];
             for (int i = 0; i < 7; i++)
             {
                 if (i == 6)
                 {
-                    dataToSend[i] = checkValByts[0];
+                    dataToSend[i] = checkValBytes[0];
                 }
                 else
                 {
@@ -473,14 +473,14 @@ namespace SoldeRo
 
             //获取校验位
             uint checkVal = CalculateCheckVal(data);
-            byte[] checkValByts = BitConverter.GetBytes(checkVal);
+            byte[] checkValBytes = BitConverter.GetBytes(checkVal);
             //发送的数据
             byte[] dataToSend = new byte[7];
             for (int i = 0; i < 7; i++)
             {
                 if (i == 6)
                 {
-                    dataToSend[i] = checkValByts[0];
+                    dataToSend[i] = checkValBytes[0];
                 }
                 else
                 {

@@ -59,7 +59,7 @@ namespace SoldeRo.ImageDealer
             set
             {
                 _BitSource = value;
-                SoureceImage.Source = value;
+                SourceImage.Source = value;
                 if (BitSource.Width < BitSource.Height)
                 {
                     double width = BitSource.Width;
@@ -192,11 +192,11 @@ namespace SoldeRo.ImageDealer
                 {
                     double CWidth = ImageArea.ActualWidth;
                     double CHeight = ImageArea.ActualHeight;
-                    double SWidth = SoureceImage.ActualWidth;
-                    double SHeight = SoureceImage.ActualHeight;
+                    double SWidth = SourceImage.ActualWidth;
+                    double SHeight = SourceImage.ActualHeight;
                     var image =BitSource;
                     /// 截取区域相对位置
-                    Point p = SoureceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
+                    Point p = SourceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
                     // Transforming (-p.X, -p.Y) gives the area's offset from the image's top-left,
                     // not from MainGrid.
                     Point point = ImageArea.TransformToAncestor(MainGrid).Transform(new Point(-p.X, -p.Y));
@@ -234,10 +234,10 @@ namespace SoldeRo.ImageDealer
             }
         }
 
-        private RenderTargetBitmap RenderVisaulToBitmap(Visual vsual, int nLeft, int nTop, int nWidth, int nHeight)
+        private RenderTargetBitmap RenderVisualToBitmap(Visual visual, int nLeft, int nTop, int nWidth, int nHeight)
         {
             RenderTargetBitmap target = new RenderTargetBitmap(nWidth, nHeight, nLeft, nTop, PixelFormats.Default);
-            target.Render(vsual);
+            target.Render(visual);
 
             return target;
         }
@@ -345,7 +345,7 @@ namespace SoldeRo.ImageDealer
             else
                 this.Cursor = Cursors.Arrow;
 
-            Point ip = SoureceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
+            Point ip = SourceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
             if (Action == MouseActionEx.Drag)
             {
                 this.Cursor = MouseCursor;
@@ -358,10 +358,10 @@ namespace SoldeRo.ImageDealer
                 {
                     if (rect.X < ip.X) rect.X = ip.X;
                     if (rect.Y < ip.Y) rect.Y = ip.Y;
-                    if (rect.X + rect.Width + MaxMargin > ip.X + SoureceImage.ActualWidth)
-                        rect.Width = ip.X + SoureceImage.ActualWidth - rect.X - MaxMargin;
-                    if (rect.Y + rect.Height + MaxMargin > ip.Y + SoureceImage.ActualHeight)
-                        rect.Height = ip.Y + SoureceImage.ActualHeight - rect.Y - MaxMargin;
+                    if (rect.X + rect.Width + MaxMargin > ip.X + SourceImage.ActualWidth)
+                        rect.Width = ip.X + SourceImage.ActualWidth - rect.X - MaxMargin;
+                    if (rect.Y + rect.Height + MaxMargin > ip.Y + SourceImage.ActualHeight)
+                        rect.Height = ip.Y + SourceImage.ActualHeight - rect.Y - MaxMargin;
 
                     // A handle dragged past the opposite edge leaves no area rather than a negative
                     // size.
@@ -386,11 +386,11 @@ namespace SoldeRo.ImageDealer
 
                 // The image is centred with Uniform stretch, so half the spare space is its left
                 // edge. Example: grid 500 and image 400 give MaxMargin + 50.
-                double minx = MaxMargin + (MainGrid.ActualWidth - SoureceImage.ActualWidth) / 2; //控件内数据区域左上角的坐标
-                double miny = MaxMargin + (MainGrid.ActualHeight - SoureceImage.ActualHeight) / 2;
+                double minx = MaxMargin + (MainGrid.ActualWidth - SourceImage.ActualWidth) / 2; //控件内数据区域左上角的坐标
+                double miny = MaxMargin + (MainGrid.ActualHeight - SourceImage.ActualHeight) / 2;
 
-                double maxX = ip.X + SoureceImage.ActualWidth;//控件内数据区域右下角的坐标
-                double maxY = ip.Y + SoureceImage.ActualHeight;
+                double maxX = ip.X + SourceImage.ActualWidth;//控件内数据区域右下角的坐标
+                double maxY = ip.Y + SourceImage.ActualHeight;
 
                 double width = ImageArea.ActualWidth + MaxMargin;//截取面板+边线有一个边界值，不能碰到，否则截取会出现边界框线，故MaxMargin
                 double height = ImageArea.ActualHeight + MaxMargin;
@@ -448,7 +448,7 @@ namespace SoldeRo.ImageDealer
             isload = true;
             if(initWidth != -1 && initHeight!=-1)
             {
-                setImageAreaParemater(initX, initY, initWidth, initHeight);
+                setImageAreaParameter(initX, initY, initWidth, initHeight);
             }
             CutImage();
         }
@@ -459,7 +459,7 @@ namespace SoldeRo.ImageDealer
         /// image's left. Before Loaded, the values are only stored, because actual sizes are not
         /// yet known.
         /// </summary>
-        public void setImageAreaParemater(double x,double y,double  width,double  height)
+        public void setImageAreaParameter(double x,double y,double  width,double  height)
         {
             Console.WriteLine("is loaded " + isload.ToString());
             if (!isload)
@@ -471,15 +471,15 @@ namespace SoldeRo.ImageDealer
                 return;
             }
             //截取区域的宽和高
-            ImageArea.Width = SoureceImage.ActualWidth / BitSource.PixelWidth * width;
-            ImageArea.Height = SoureceImage.ActualHeight / BitSource.PixelHeight * height;
+            ImageArea.Width = SourceImage.ActualWidth / BitSource.PixelWidth * width;
+            ImageArea.Height = SourceImage.ActualHeight / BitSource.PixelHeight * height;
 
             ImageArea.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Left);
             ImageArea.SetValue(VerticalAlignmentProperty, VerticalAlignment.Top);
             /// 截取区域相对位置
-            Point p = SoureceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
-            double left = p.X + SoureceImage.ActualWidth/ BitSource.PixelWidth * x;
-            double top = p.Y + SoureceImage.ActualHeight / BitSource.PixelHeight * y;
+            Point p = SourceImage.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
+            double left = p.X + SourceImage.ActualWidth/ BitSource.PixelWidth * x;
+            double top = p.Y + SourceImage.ActualHeight / BitSource.PixelHeight * y;
             ImageArea.SetValue(MarginProperty, new Thickness(left, top, 0, 0));
         }
     }

@@ -329,15 +329,15 @@ namespace SoldeRo.UserControls
             }
         }
 
-        public static DependencyProperty dataVaule =
-          DependencyProperty.Register("DataVaule", typeof(double), typeof(ImageVideo), new FrameworkPropertyMetadata(0.0));
+        public static DependencyProperty dataValue =
+          DependencyProperty.Register("DataValue", typeof(double), typeof(ImageVideo), new FrameworkPropertyMetadata(0.0));
 
         /// <summary>
         /// 数值
         /// </summary>
-        public double DataVaule
+        public double DataValue
         {
-            get { return (double)GetValue(dataVaule); }
+            get { return (double)GetValue(dataValue); }
             set
             {
                 // Invoke lets the value come from a non-UI thread, but it blocks the caller until
@@ -395,7 +395,7 @@ namespace SoldeRo.UserControls
 
 
                     // The value is stored even while DataType is NONE.
-                    this.SetValue(dataVaule, value);
+                    this.SetValue(dataValue, value);
                 }));
 
             }
@@ -438,7 +438,7 @@ namespace SoldeRo.UserControls
           DependencyProperty.Register("CPUWarnValue", typeof(double), typeof(ImageVideo), new FrameworkPropertyMetadata(0.0));
 
         /// <summary>
-        /// Temperature limit in Celsius. The DataVaule setter reads it, and 0 or below turns the
+        /// Temperature limit in Celsius. The DataValue setter reads it, and 0 or below turns the
         /// warning colour off.
         /// </summary>
         public double CPUWarnValue

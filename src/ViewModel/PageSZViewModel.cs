@@ -66,18 +66,18 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                string valey = "0";
+                string value = "0";
                 if (pageSZModel.IsOpenStart == true)
                 {
-                    valey = "1";
+                    value = "1";
                     SetAutoRun(strExe, true);
                 }
                 else
                 {
-                    valey = "0";
+                    value = "0";
                     SetAutoRun(strExe, false);
                 }
-                XmlHelper.WriteInfo(strUrl, "IsOpenStart", valey);
+                XmlHelper.WriteInfo(strUrl, "IsOpenStart", value);
             }
             catch (Exception ex)
             {
@@ -91,16 +91,16 @@ namespace SoldeRo.ViewModel
         {
             try
             {
-                string valey = "0";
+                string value = "0";
                 if (pageSZModel.IsMinOrClose == true)
                 {
-                    valey = "1";//最小化
+                    value = "1";//最小化
                 }
                 else
                 {
-                    valey = "0";//直接关闭
+                    value = "0";//直接关闭
                 }
-                XmlHelper.WriteInfo(strUrl, "IsMinOrClose", valey);
+                XmlHelper.WriteInfo(strUrl, "IsMinOrClose", value);
             }
             catch (Exception ex)
             {

@@ -304,8 +304,8 @@ namespace SoldeRo.ViewModel
                     
                     // Lowercased so ".JPG" or ".Png" still take the image branch. Any other
                     // extension is treated as video.
-                    string strExtesion = System.IO.Path.GetExtension(fileDialog.FileName).ToLower();
-                    if (strExtesion == ".jpg" || strExtesion == ".png" || strExtesion == ".bmp" || strExtesion == ".gif")
+                    string strExtension = System.IO.Path.GetExtension(fileDialog.FileName).ToLower();
+                    if (strExtension == ".jpg" || strExtension == ".png" || strExtension == ".bmp" || strExtension == ".gif")
                     {
                         MagickImage image = new MagickImage(fileDialog.FileName);
                         int width = (int)image.Width;

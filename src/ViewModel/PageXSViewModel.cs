@@ -175,7 +175,7 @@ namespace SoldeRo.ViewModel
                             //处理UI的逻辑
                             if (App.shareData.CurrentShowData != null)
                             {
-                                XSIV.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                                XSIV.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                             }
                         }));
                     }
@@ -331,7 +331,7 @@ namespace SoldeRo.ViewModel
             // Runs after the branches because they may have just filled CurrentShowData.
             if (App.shareData.CurrentShowData != null)
             {
-                XSIV.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                XSIV.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                 XSIV.DataUnit = App.shareData.CurrentShowData.DataUnit;
             }
         }
@@ -1267,7 +1267,7 @@ namespace SoldeRo.ViewModel
                     {
                         pageXSModel.MainData = App.shareData.CurrentShowData;
                         pageXSModel.SecondData = App.shareData.CurrentShowData.DataName;
-                        met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        met.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
                     }
                 }
@@ -1333,7 +1333,7 @@ namespace SoldeRo.ViewModel
                     }
                     if (App.shareData.CurrentShowData != null)
                     {
-                        met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        met.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
                     }
                 }

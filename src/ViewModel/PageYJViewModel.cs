@@ -91,7 +91,7 @@ namespace SoldeRo.ViewModel
                         {
                             if (App.shareData.CurrentShowData != null)
                             {
-                                YJIV.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                                YJIV.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                             }
                         });
                     }
@@ -211,7 +211,7 @@ namespace SoldeRo.ViewModel
             {
                 if (!string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue) && YJIV != null)
                 {
-                    YJIV.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                    YJIV.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                     YJIV.DataUnit = App.shareData.CurrentShowData.DataUnit;
                 }
             }
@@ -494,7 +494,7 @@ namespace SoldeRo.ViewModel
                         pageYJModel.SecondData = App.shareData.CurrentShowData.DataName;
                         if (!string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
                         {
-                            met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                            met.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                         }
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
                     }
@@ -572,7 +572,7 @@ namespace SoldeRo.ViewModel
                     }
                     if (App.shareData.CurrentShowData != null && !string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
                     {
-                        met.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        met.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                         met.DataUnit = App.shareData.CurrentShowData.DataUnit;
                     }
                 }

@@ -109,7 +109,7 @@ namespace SoldeRo.Views
 
                 if (App.shareData.CurrentShowData != null)
                 {
-                    myImg.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                    myImg.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
 
                     myImg.DataUnit = App.shareData.CurrentShowData.DataUnit;
                 }
@@ -145,7 +145,7 @@ namespace SoldeRo.Views
                 {
                     if (App.shareData.CurrentShowData != null)
                     {
-                        myImg.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                        myImg.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                     }
                 }
             }

@@ -269,7 +269,7 @@ namespace SoldeRo.Views
             // Skipped when no readout is selected, as with custom files, or it has no value yet.
             if (App.shareData.CurrentShowData != null && !string.IsNullOrEmpty(App.shareData.CurrentShowData.DataValue))
             {
-                myImg.DataVaule = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
+                myImg.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                 myImg.DataUnit = App.shareData.CurrentShowData.DataUnit;
             }
         }
