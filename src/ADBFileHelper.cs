@@ -30,7 +30,6 @@ namespace SoldeRo
             byte[] data = new byte[8];
             try
             {
-                IPAddress ip = IPAddress.Parse("127.0.0.1");
                 while (!_sock.Connected)
                 {
                     _sock.Connect(new IPEndPoint(IPAddress.Parse("127.0.0.1"), port));
@@ -502,8 +501,7 @@ namespace SoldeRo
             uint sum = 0;
             foreach (byte ch in str)
             {
-                char ch1 = (char)ch;
-                sum += ch1;
+                sum += ch;
             }
             return sum & 0xFF;
         }

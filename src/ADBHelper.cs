@@ -102,7 +102,7 @@ namespace SoldeRo
                             // the socket helpers open on 127.0.0.1. The forward output is not
                             // checked.
                             string cmdporttoport = "forward " + "tcp:" + ServerPort + " tcp:" + ClientPort;
-                            string result = SendAdbCmd(cmdporttoport);
+                            SendAdbCmd(cmdporttoport);
                             flag = true;
                         }
 
@@ -138,7 +138,7 @@ namespace SoldeRo
             string str = SendAdbCmd(command);
             // Success is judged by "success" or "pushed" appearing anywhere in stdout, ignoring
             // case.
-            if (str.ToString().ToLower().Contains("success") || str.ToString().ToLower().Contains("pushed"))
+            if (str.ToLower().Contains("success") || str.ToLower().Contains("pushed"))
             {
                 return true;
             }
@@ -159,7 +159,7 @@ namespace SoldeRo
             // Always written to the same device path, so each push replaces the previous package.
             string command = " -s " + strDevices + " push \""+ QuoteSafe(filePath) + "\" \"/storage/emulated/0/ota_package/update.zip\"";
             string str = SendAdbCmd(command);
-            if (str.ToString().ToLower().Contains("success") || str.ToString().ToLower().Contains("pushed"))
+            if (str.ToLower().Contains("success") || str.ToLower().Contains("pushed"))
             {
                 return true;
             }
@@ -178,7 +178,7 @@ namespace SoldeRo
         {
             string command = " -s " + strDevices + " uninstall " + "com.bririvik.funcpuapplication";
             string str = SendAdbCmd(command);
-            if (str.ToString().ToLower().Contains("success") || str.ToString().ToLower().Contains("pushed"))
+            if (str.ToLower().Contains("success") || str.ToLower().Contains("pushed"))
             {
                 return true;
             }

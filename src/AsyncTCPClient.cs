@@ -113,7 +113,7 @@ namespace SoldeRo
                 {
                     try
                     {
-                        int length = socket.EndSend(asyncResult);
+                        socket.EndSend(asyncResult);
                     }
                     catch (Exception ex)
                     {

@@ -129,7 +129,7 @@ namespace SoldeRo
     /// <summary>
     /// Divides the raw value by one million, so 2,400,000,000 gives 2400.
     /// </summary>
-    public static Single     ClockSpeed  => ( Single )Processor.ClockSpeed / 1000f / 1000f;
+    public static Single     ClockSpeed  => Processor.ClockSpeed / 1000f / 1000f;
 
     // ---------------------------------------------------------------------------
     #endregion

@@ -106,8 +106,7 @@ namespace SoldeRo
         public static byte SIOReadData(byte SIOIndex)
         {
             MyOls.WriteIoPortByte(IO_CONFIG_INDEX, SIOIndex);
-            byte retVal = MyOls.ReadIoPortByte(IO_CONFIG_DATA);
-            return retVal;
+            return MyOls.ReadIoPortByte(IO_CONFIG_DATA);
         }
 
         /// <summary>

@@ -350,9 +350,6 @@ namespace SoldeRo.ImageDealer
             {
                 this.Cursor = MouseCursor;
 
-                double width = ImageArea.ActualWidth;
-                double height = ImageArea.ActualHeight;
-
                 var rect = CalculatedArea(pm, true, cp);
                 if (rect != null)
                 {

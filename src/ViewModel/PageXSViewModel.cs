@@ -130,7 +130,6 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 //恢复默认动画
-                string ssb = AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/") + "LocalVideo/logo230313.mp4";
                 string ss = "/LocalVideo/logo230313.mp4";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
@@ -170,14 +169,14 @@ namespace SoldeRo.ViewModel
                     {
                         // The preview's own dispatcher runs the lambda on the UI thread, whichever
                         // thread raised the change.
-                        XSIV.Dispatcher.Invoke((Action)(() =>
+                        XSIV.Dispatcher.Invoke(() =>
                         {
                             //处理UI的逻辑
                             if (App.shareData.CurrentShowData != null)
                             {
                                 XSIV.DataValue = Convert.ToDouble(App.shareData.CurrentShowData.DataValue);
                             }
-                        }));
+                        });
                     }
                 }
                 // A new file re-syncs the caption with the chosen metric and, once the preview
@@ -375,7 +374,7 @@ namespace SoldeRo.ViewModel
                 // way.
                 string strFileName = System.Windows.Forms.Application.StartupPath.Replace("\\", "/") + pf.FileUrl;
                 var fileName = pf.FileUrl.Split('/')[pf.FileUrl.Split('/').Length - 1];
-                var state = ADBHelper.PushFile(strFileName, fileName);
+                ADBHelper.PushFile(strFileName, fileName);
             }
             catch(Exception ex)
             {
@@ -795,7 +794,6 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 //恢复默认动画
-                string ssb = AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/") + "LocalVideo/media1.jpg";
                 string ss = "/LocalVideo/media1.jpg";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
@@ -848,7 +846,6 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 //恢复默认动画
-                string ssb = AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/") + "LocalVideo/media2.jpg";
                 string ss = "/LocalVideo/media2.jpg";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
@@ -880,7 +877,6 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 //恢复默认动画
-                string ssb = AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/") + "LocalVideo/media3.jpg";
                 string ss = "/LocalVideo/media3.jpg";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
@@ -912,7 +908,6 @@ namespace SoldeRo.ViewModel
                 App.StopLoop();
                 SetVideoStop();
                 //恢复默认动画
-                string ssb = AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/") + "LocalVideo/media4.jpg";
                 string ss = "/LocalVideo/media4.jpg";
                 PlayFile pf = new PlayFile();
                 pf.FileUrl = ss;
@@ -968,7 +963,6 @@ namespace SoldeRo.ViewModel
                 App.shareData.PreviewFile = pageXSModel.PreviewFile = null;
                 pageXSModel.ImageList = null;
                 pageXSModel.PlayModeFile = null;
-                var temp = App.shareData.NewPlayFile;
                 App.shareData.NewPlayFile = null;
                 App.shareData.CurrentPlayFiles = null;
 
@@ -1075,7 +1069,6 @@ namespace SoldeRo.ViewModel
                 App.shareData.PreviewFile = pageXSModel.PreviewFile = null;
                 pageXSModel.ImageList = null;
                 pageXSModel.PlayModeFile = null;
-                var temp = App.shareData.NewPlayFile;
                 App.shareData.NewPlayFile = null;
                 string a = System.Windows.Forms.Application.StartupPath.Replace("\\", "/");
                 var oldFileUrl = App.shareData.CurrentPlayFiles.CurrentFile.FileUrl;

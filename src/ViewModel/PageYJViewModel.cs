@@ -275,9 +275,7 @@ namespace SoldeRo.ViewModel
                 // logged below.
                 for (int count = Convert.ToInt32(XmlHelper.GetCurveTime()), i = 0; i < count; i++)
                 {
-                    int sx = i;
-                    double yv = 0;
-                    cpuTemperature.Add(new TemperaturePoint(sx, yv));
+                    cpuTemperature.Add(new TemperaturePoint(i, 0));
                 }
                 //向计时器中添加事件
                 timer1.Tick += Timer1_Tick;
@@ -321,9 +319,7 @@ namespace SoldeRo.ViewModel
                 timer2.Interval = TimeSpan.FromSeconds(1);
                 for (int count = Convert.ToInt32(XmlHelper.GetCurveTime()), i = 0; i < count; i++)
                 {
-                    int sx = i;
-                    double yv = 0;
-                    cpuHXTemperature.Add(new TemperaturePoint(sx, yv));
+                    cpuHXTemperature.Add(new TemperaturePoint(i, 0));
                 }
                 //向计时器中添加事件
                 timer2.Tick += Timer2_Tick;
@@ -366,9 +362,7 @@ namespace SoldeRo.ViewModel
                 timer3.Interval = TimeSpan.FromSeconds(1);
                 for (int count = Convert.ToInt32(XmlHelper.GetCurveTime()), i = 0; i < count; i++)
                 {
-                    int sx = i;
-                    double yv = 0;
-                    cpuLoadData.Add(new TemperaturePoint(sx, yv));
+                    cpuLoadData.Add(new TemperaturePoint(i, 0));
                 }
                 //向计时器中添加事件
                 timer3.Tick += Timer3_Tick;
@@ -615,7 +609,7 @@ namespace SoldeRo.ViewModel
                                 App.shareData.CurrentShowData.TNumber,
                                 (int)(Convert.ToDouble(App.shareData.CurrentShowData.DataValue) * 10),
                                 App.shareData.CurrentShowData.DataUnit, str1);
-                            byte[] data = ADBFileHelper.sendData(result);
+                            ADBFileHelper.sendData(result);
                         }
                     }
                     else
@@ -625,7 +619,7 @@ namespace SoldeRo.ViewModel
                             // The file is pushed before the unit is told to show it by name.
                             CheckHaveFile(App.shareData.CurrentPlayFiles.CurrentFile);
                             byte[] result = ADBFileHelper.SetImageVideoOrDelete(App.shareData.CurrentPlayFiles.CurrentFile.PlayOrder, 31, str1);
-                            byte[] data = ADBFileHelper.sendData(result);
+                            ADBFileHelper.sendData(result);
                         }
                     }
                 }
@@ -637,7 +631,7 @@ namespace SoldeRo.ViewModel
                     {
                         CheckHaveFile(App.shareData.CurrentPlayFiles.CurrentFile);
                         byte[] result = ADBFileHelper.SetImageVideoOrDelete(App.shareData.CurrentPlayFiles.CurrentFile.PlayOrder, 31, str1);
-                        byte[] data = ADBFileHelper.sendData(result);
+                        ADBFileHelper.sendData(result);
                     }
                 }
             }
@@ -658,7 +652,7 @@ namespace SoldeRo.ViewModel
                 // For example, "/LocalVideo/a.mp4" gives the remote name "a.mp4"; a URL without
                 // that folder keeps its full text.
                 string str1 = pf.FileUrl.Replace("/LocalVideo/", "");
-                string r = ADBHelper.PushFile(url, str1);
+                ADBHelper.PushFile(url, str1);
             }
             catch (Exception ex)
             {

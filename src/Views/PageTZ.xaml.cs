@@ -273,11 +273,6 @@ namespace SoldeRo.Views
             // The dealer passes the selection in OriginalSource; only cutImgInfo is kept, for TbOk
             // to encode.
             cutImgInfo = (ImageDealer.CutImgInfo)(e.OriginalSource);
-            double x = cutImgInfo.X;
-            double y = cutImgInfo.Y;
-            double width = cutImgInfo.Width;
-            double height = cutImgInfo.Height;
-            System.Windows.Media.Imaging.BitmapSource source = cutImgInfo.Bitmap;
         }
 
         private void TbOk_Click(object sender, RoutedEventArgs e)
